@@ -21,7 +21,6 @@ namespace AvisosPrivacidad
             if (!IsPostBack)
             {
                 hdfUsuario.Value = Request["Usuario"];
-                Avisos.Text = Request["Aviso"];
                 if(Existe_Permiso_Gral())
                 {
 
@@ -69,6 +68,7 @@ namespace AvisosPrivacidad
                             }
                             ListItem oli = new ListItem("Seleccione un tipo de aviso", "0");
                             Avisos.Items.Insert(0, oli);
+                            Avisos.Text = Request["Aviso"];
                         }
                         else
                         {
