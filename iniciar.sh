@@ -44,6 +44,7 @@ http {
     fastcgi_temp_path $RUN/nginx_fastcgi;
     server {
         listen 127.0.0.1:8080;
+        charset utf-8;
         root $RAIZ/src;
         index RunApp.aspx;
         location / {
