@@ -58,11 +58,7 @@ http {
 CONF
 nginx -c "$RUN/nginx.conf" -g 'daemon off;' &
 
-for i in $(seq 120); do
-    curl -sf -o /dev/null http://127.0.0.1:8080/RunApp.aspx && break
-    sleep 1
-done
-curl -sf -o /dev/null http://127.0.0.1:8080/RunApp.aspx
+curl -sf --retry 120 --retry-connrefused --retry-delay 1 -o /dev/null http://127.0.0.1:8080/RunApp.aspx
 
 if [ $# -gt 0 ]; then
     "$@"
