@@ -14,6 +14,7 @@ namespace Pruebas
     {
         const string Sitio = "http://127.0.0.1:8080/";
         const string Clientes = "Los datos personales de nuestros clientes se usan solo para atender sus solicitudes";
+        const string ErrorInesperado = "<script language=javascript>alert('Error inesperado contacte al administrador la BD no regreso Datos');</script>";
 
         [Fact]
         public void RunApp_GestionListaLosAvisosDelUsuario()
@@ -42,6 +43,7 @@ namespace Pruebas
                 Pulsar("GestionAviso.aspx", gestion, "RecargarC", "Avisos", "0"));
             Assert.StartsWith("<script language=javascript>alert('Usuario sin permisos');</script>",
                 Pulsar("GestionAviso.aspx", gestion, "RecargarC", "Avisos", "3"));
+            Assert.StartsWith(ErrorInesperado, Pulsar("GestionAviso.aspx", gestion, "RecargarC", "Avisos", "4"));
         }
 
         [Fact]
@@ -51,6 +53,7 @@ namespace Pruebas
             string pagina = Pulsar("GestionAviso.aspx", Gestion(), "GuardarC", "Avisos", "2", "hdfContenido", editado);
             Assert.Equal(editado, Contenido(pagina).Trim());
             Assert.Equal(editado, Contenido(Pulsar("GestionAviso.aspx", Gestion(), "RecargarC", "Avisos", "2")).Trim());
+            Assert.StartsWith(ErrorInesperado, Pulsar("GestionAviso.aspx", Gestion(), "GuardarC", "Avisos", "4", "hdfContenido", editado));
         }
 
         [Fact]
@@ -94,7 +97,7 @@ namespace Pruebas
 
             string agregado = File.ReadAllText(archivo).Substring((int)antes);
             Assert.Contains("Error en mandar los datos a la base de datos SOLIDA", agregado);
-            Assert.Contains("FileNotFoundException", agregado);
+            Assert.Contains("DirectoryNotFoundException", agregado);
         }
 
         // GestionAviso de 1234567 tal como la abre RunApp.

@@ -81,6 +81,10 @@ namespace AvisosPrivacidad
                         RepErr.Agregar(ex, "Error en mandar los datos a la base de datos SOLIDA", strArchivoErr);
                         Errores.Add(1, "Error inesperado contacte al administrador la BD no regreso Datos");
                     }
+                    if (Errores.Count > 0)
+                    {
+                        Response.Write("<script language=javascript>alert('" + Errores[1] + "');</script>");
+                    }
                 }else
                 {
                     Response.Redirect("Acceso.aspx",false);
@@ -159,6 +163,10 @@ namespace AvisosPrivacidad
                     BGErrorRep RepErr = new BGErrorRep();
                     RepErr.Agregar(ex, "Error en mandar los datos a la base de datos SOLIDA", strArchivoErr);
                     Errores.Add(1, "Error inesperado contacte al administrador la BD no regreso Datos");
+                }
+                if (Errores.Count > 0)
+                {
+                    Response.Write("<script language=javascript>alert('" + Errores[1] + "');</script>");
                 }
             }
             else
@@ -261,6 +269,10 @@ namespace AvisosPrivacidad
                     BGErrorRep RepErr = new BGErrorRep();
                     RepErr.Agregar(ex, "Error en mandar los datos a la base de datos SOLIDA", strArchivoErr);
                     Errores.Add(1, "Error inesperado contacte al administrador la BD no regreso Datos");
+                }
+                if (Errores.Count > 0)
+                {
+                    Response.Write("<script language=javascript>alert('" + Errores[1] + "');</script>");
                 }
             }
             else

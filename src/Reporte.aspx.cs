@@ -103,6 +103,10 @@ namespace AvisosPrivacidad
                 RepErr.Agregar(ex, Estatus + "Error en mandar los datos a la base de datos SOLIDA", strArchivoErr);
                 Errores.Add(1, "Error inesperado contacte al administrador la BD no regreso Datos");
             }
+            if (Errores.Count > 0)
+            {
+                Response.Write("<script language=javascript>alert('" + Errores[1] + "');</script>");
+            }
         }
 
         protected void EditarC_Click(object sender, EventArgs e)

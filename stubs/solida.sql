@@ -48,11 +48,11 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- Datos de muestra: 1234567 tiene permiso general y sobre los avisos 1, 2 y 4, no sobre el 3;
--- 7654321 no tiene permiso general. El aviso 4 apunta a un archivo que no existe.
+-- 7654321 no tiene permiso general. El aviso 4 apunta a una carpeta que no existe.
 INSERT INTO avisos VALUES
     (1, 'Aviso de privacidad para clientes', :'raiz' || '/aviso_clientes.html'),
     (2, 'Aviso de privacidad para proveedores', :'raiz' || '/aviso_proveedores.html'),
     (3, 'Aviso de privacidad para empleados', :'raiz' || '/aviso_empleados.html'),
-    (4, 'Aviso sin archivo', :'raiz' || '/aviso_inexistente.html');
+    (4, 'Aviso sin archivo', :'raiz' || '/faltante/aviso_inexistente.html');
 INSERT INTO permisos_gral VALUES ('1234567');
 INSERT INTO permisos_aviso VALUES ('1234567', 1), ('1234567', 2), ('1234567', 4);
