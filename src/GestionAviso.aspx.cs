@@ -144,9 +144,9 @@ namespace AvisosPrivacidad
 
                         if(!string.IsNullOrEmpty(Ruta))
                         {
-                            StreamReader stw = new System.IO.StreamReader(Ruta);
-                            lblContenido.Text = stw.ReadToEnd();
-                            stw.Close();
+                            StreamReader sr = new System.IO.StreamReader(Ruta);
+                            lblContenido.Text = sr.ReadToEnd();
+                            sr.Close();
                         }
                         else
                         {

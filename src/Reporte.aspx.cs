@@ -75,11 +75,11 @@ namespace AvisosPrivacidad
                     if (!string.IsNullOrEmpty(Ruta))
                     {
                         Estatus = "en dparegreso.count 002";
-                        StreamReader sw = new System.IO.StreamReader(Ruta);
+                        StreamReader sr = new System.IO.StreamReader(Ruta);
                         Estatus = "en dparegreso.count 003";
-                        pnlContenido.Text = sw.ReadToEnd();
+                        pnlContenido.Text = sr.ReadToEnd();
                         Estatus = "en dparegreso.count 004";
-                        sw.Close();
+                        sr.Close();
                         Estatus = "en dparegreso.count 005";
                     }
                     else
